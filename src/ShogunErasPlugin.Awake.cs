@@ -1,0 +1,11 @@
+namespace ShogunEras
+{
+	public partial class ShogunErasPlugin
+	{
+		public enum Toggle
+		{
+			On = 1,
+			Off = 0
+		}
+	}
+}
