@@ -88,9 +88,18 @@ namespace ShogunEras
             Inyectar(db, hatWarriorBonus);
             Inyectar(db, hatStagBonus);
             Inyectar(db, hatMountainBonus);
-            // Only these nineteen fields are registered; the belt, sashimono and cape bonuses are
-            // not passed to Inyectar here.
             Inyectar(db, hatTenguBonus);
+            Inyectar(db, beltSimpleBonus);
+            Inyectar(db, beltUtilityBonus);
+            Inyectar(db, beltWarBonus);
+            Inyectar(db, sashimono1Bonus);
+            Inyectar(db, sashimono2Bonus);
+            Inyectar(db, sashimono3Bonus);
+            Inyectar(db, sashimono4Bonus);
+            Inyectar(db, sashimono5Bonus);
+            Inyectar(db, sashimono6Bonus);
+            Inyectar(db, sashimono7Bonus);
+            Inyectar(db, minkoCapeBonus);
         }
 
         private static void Inyectar(ObjectDB db, ArmaduraSE_Stats_shogun efecto)

@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using ServerSync;
+using UnityEngine;
 
 namespace ShogunEras
 {
@@ -49,6 +50,10 @@ namespace ShogunEras
 			// tooltip words are added as it does.
 			new Harmony(ModGUID).PatchAll(Assembly.GetExecutingAssembly());
 			EnemigosJaponeses.Register();
+			// Each set bonus is the effect of its field's name in the bundle the creatures loaded.
+			AssetBundle bundle = CreatureManager.PrefabManager.RegisterAssetBundle("shogunerareborn");
+			foreach (FieldInfo campo in typeof(EffectRegister).GetFields(BindingFlags.Public | BindingFlags.Static))
+				campo.SetValue(null, bundle.LoadAsset<ArmaduraSE_Stats_shogun>(campo.Name));
 			VigilarConfig();
 		}
 
