@@ -20,7 +20,7 @@ foreach (Creature creature in Creature.registeredCreatures)
 
 // In the game the weapons come with the rest of the mod's items, which this code doesn't hold: blank ones stand in.
 string[] weapons = { "Bokkenband1", "Bokkenband2", "Bokkenband3", "Bokkenband4", "Bokkenband5", "KatanaSamurai1", "KatanaSamurai2",
-    "KatanaSamurai3", "KatanaSamurai4", "KatanaSamurai5", "KatanaRonnin", "KatanaRonnin1", "Demonkatana", "Demonkatana1", "Demonkatana2", "Demonkatan3" };
+    "KatanaSamurai3", "KatanaSamurai4", "KatanaSamurai5", "KatanaRonnin", "KatanaRonnin1", "Demonkatana", "Demonkatana1", "Demonkatana2", "Demonkatana3" };
 ZNetScene zNetScene = new GameObject("_ZNetScene").AddComponent<ZNetScene>();
 ObjectDB objectDB = new GameObject("_ObjectDB").AddComponent<ObjectDB>();
 GameObject hair3 = new GameObject("Hair3");

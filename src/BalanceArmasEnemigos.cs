@@ -64,9 +64,7 @@ namespace ShogunEras
             // Jefe Demonio 2 (Kojiro)
             float demonkojiroBossDamage = ShogunErasPlugin._demonKojiroWeaponDamage.Value;
             AplicarDanoFisico(__instance, "Demonkatana2", demonkojiroBossDamage, 0f, 0f, 40f, 0f);
-            // The prefab name is used exactly as written, because GetItemPrefab only matches the
-            // exact name.
-            AplicarDanoFisico(__instance, "Demonkatan3", demonkojiroBossDamage, 0f, 0f, 40f, 0f);
+            AplicarDanoFisico(__instance, "Demonkatana3", demonkojiroBossDamage, 0f, 0f, 40f, 0f);
         }
 
         // --- FUNCIÓN UNIVERSAL ---

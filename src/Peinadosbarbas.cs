@@ -17,7 +17,11 @@ namespace ShogunEras
         // ==============================================================
         // 🔥 INYECCIÓN PARA LA BASE DE DATOS VIRTUAL (VIS EQUIPMENT)
         // ==============================================================
+        // Stacked [HarmonyPatch] attributes merge into one target, so CopyOtherDB gets its own postfix.
         [HarmonyPatch(typeof(ObjectDB), nameof(ObjectDB.CopyOtherDB))]
+        [HarmonyPostfix]
+        public static void InyectarPeinadosCopia(ObjectDB __instance) => InyectarPeinadosDB(__instance);
+
         [HarmonyPatch(typeof(ObjectDB), nameof(ObjectDB.Awake))]
         [HarmonyPostfix]
         public static void InyectarPeinadosDB(ObjectDB __instance)
@@ -43,9 +47,8 @@ namespace ShogunEras
                 // name checks match.
                 string nombreLimpio = item.gameObject.name.Replace("(Clone)", "").Trim();
 
-                // The Contains check adds nothing here, since StartsWith already covers it; every
-                // name starting with "Hair" qualifies, vanilla hair included.
-                if (nombreLimpio.StartsWith("Hair", StringComparison.OrdinalIgnoreCase) && nombreLimpio.Contains("Hair"))
+                // Only the mod's hairs, whose names also contain "Shopelo", as on the network side.
+                if (nombreLimpio.StartsWith("Hair", StringComparison.OrdinalIgnoreCase) && nombreLimpio.Contains("Shopelo"))
                 {
                     // 🔥 MOTOR MATEMÁTICO: Calculamos el número que el juego le asigna automáticamente a este nombre
                     int stableHash = nombreLimpio.GetStableHashCode();
@@ -94,7 +97,7 @@ namespace ShogunEras
                     // 🔥 BUSTEO DE MATERIAL EN TIEMPO DE EJECUCIÓN
                     if (materialALimpio != null)
                     {
-                        // Every renderer, vanilla hair included, gets the Hair3 material; reading
+                        // Every renderer of the mod's hair gets the Hair3 material; reading
                         // .material creates a per-instance copy.
                         Renderer[] renderers = item.gameObject.GetComponentsInChildren<Renderer>();
                         foreach (Renderer r in renderers)

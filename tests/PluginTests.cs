@@ -79,7 +79,7 @@ namespace ShogunEras.Tests
                 ("KatanaSamurai4", samurai, 0, 0, 0, 0), ("KatanaSamurai5", samurai, 0, 0, 0, 0),
                 ("KatanaRonnin", ronin, 0, 0, 0, 20), ("KatanaRonnin1", ronin, 0, 0, 0, 20),
                 ("Demonkatana", yukimura, 0, 40, 0, 0), ("Demonkatana1", yukimura, 0, 40, 0, 0),
-                ("Demonkatana2", kojiro, 0, 0, 40, 0), ("Demonkatan3", kojiro, 0, 0, 40, 0),
+                ("Demonkatana2", kojiro, 0, 0, 40, 0), ("Demonkatana3", kojiro, 0, 0, 40, 0),
             };
             ObjectDB db = Juego.NuevoObjectDB(armas.Select(a => a.nombre).ToArray());
             foreach (GameObject item in db.m_items)
