@@ -20,7 +20,7 @@ namespace ShogunEras
 		/// <summary>
 		/// Kept here so the watcher lives as long as the plugin.
 		/// </summary>
-		private FileSystemWatcher _configWatcher = null!;
+		private FileSystemWatcher _configWatcher;
 
 		private void Awake()
 		{
