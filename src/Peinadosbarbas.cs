@@ -32,13 +32,13 @@ namespace ShogunEras
 
             // 1. Buscamos los Prefabs reales
             ItemDrop[] todosLosItems = UnityEngine.Resources.FindObjectsOfTypeAll<ItemDrop>();
-            Material materialALimpio = null;
+            Material materialLimpio = null;
 
             // 2. Buscamos el material limpio del peinado original para busteo
-            GameObject latigoBase = __instance.GetItemPrefab("Hair3");
-            if (latigoBase != null)
+            GameObject peinadoBase = __instance.GetItemPrefab("Hair3");
+            if (peinadoBase != null)
             {
-                materialALimpio = latigoBase.GetComponentInChildren<Renderer>()?.material;
+                materialLimpio = peinadoBase.GetComponentInChildren<Renderer>()?.material;
             }
 
             foreach (ItemDrop item in todosLosItems)
@@ -95,14 +95,14 @@ namespace ShogunEras
                     }
 
                     // 🔥 BUSTEO DE MATERIAL EN TIEMPO DE EJECUCIÓN
-                    if (materialALimpio != null)
+                    if (materialLimpio != null)
                     {
                         // Every renderer of the mod's hair gets the Hair3 material; reading
                         // .material creates a per-instance copy.
                         Renderer[] renderers = item.gameObject.GetComponentsInChildren<Renderer>();
                         foreach (Renderer r in renderers)
                         {
-                            r.material = materialALimpio;
+                            r.material = materialLimpio;
                         }
                     }
                 }
