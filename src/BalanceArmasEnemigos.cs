@@ -24,14 +24,14 @@ namespace ShogunEras
             float banditDamage = ShogunErasPlugin._banditWeaponDamage.Value;
             // Bandit weapons deal only blunt damage; the argument order is slash, blunt, fire,
             // poison, frost.
-            AplicarDanoFisico(__instance, "Bokkenband1", 0f, banditDamage, 0f, 0f, 0f);
-            AplicarDanoFisico(__instance, "Bokkenband5", 0f, banditDamage, 0f, 0f, 0f);
+            AplicarDano(__instance, "Bokkenband1", 0f, banditDamage, 0f, 0f, 0f);
+            AplicarDano(__instance, "Bokkenband5", 0f, banditDamage, 0f, 0f, 0f);
 
             // Jefes Bandidos
             float banditBossDamage = ShogunErasPlugin._banditBossWeaponDamage.Value;
-            AplicarDanoFisico(__instance, "Bokkenband2", 0f, banditBossDamage, 0f, 0f, 0f);
-            AplicarDanoFisico(__instance, "Bokkenband3", 0f, banditBossDamage, 0f, 0f, 0f);
-            AplicarDanoFisico(__instance, "Bokkenband4", 0f, banditBossDamage, 0f, 0f, 0f);
+            AplicarDano(__instance, "Bokkenband2", 0f, banditBossDamage, 0f, 0f, 0f);
+            AplicarDano(__instance, "Bokkenband3", 0f, banditBossDamage, 0f, 0f, 0f);
+            AplicarDano(__instance, "Bokkenband4", 0f, banditBossDamage, 0f, 0f, 0f);
 
             // ----------------------------------------------------
             // 2. SAMURÁIS
@@ -39,17 +39,17 @@ namespace ShogunEras
 
             // Samuráis Normales
             float samuraiMobDamage = ShogunErasPlugin._samuraiWeaponDamage.Value;
-            AplicarDanoFisico(__instance, "KatanaSamurai1", samuraiMobDamage, 0f, 0f, 0f, 0f);
-            AplicarDanoFisico(__instance, "KatanaSamurai2", samuraiMobDamage, 0f, 0f, 0f, 0f);
-            AplicarDanoFisico(__instance, "KatanaSamurai3", samuraiMobDamage, 0f, 0f, 0f, 0f);
-            AplicarDanoFisico(__instance, "KatanaSamurai4", samuraiMobDamage, 0f, 0f, 0f, 0f);
-            AplicarDanoFisico(__instance, "KatanaSamurai5", samuraiMobDamage, 0f, 0f, 0f, 0f);
+            AplicarDano(__instance, "KatanaSamurai1", samuraiMobDamage, 0f, 0f, 0f, 0f);
+            AplicarDano(__instance, "KatanaSamurai2", samuraiMobDamage, 0f, 0f, 0f, 0f);
+            AplicarDano(__instance, "KatanaSamurai3", samuraiMobDamage, 0f, 0f, 0f, 0f);
+            AplicarDano(__instance, "KatanaSamurai4", samuraiMobDamage, 0f, 0f, 0f, 0f);
+            AplicarDano(__instance, "KatanaSamurai5", samuraiMobDamage, 0f, 0f, 0f, 0f);
 
             // Jefe Ronin
             float ronninBossDamage = ShogunErasPlugin._roninWeaponDamage.Value;
             // The Ronin katanas get a fixed 20 frost on top of the configured slash damage.
-            AplicarDanoFisico(__instance, "KatanaRonnin", ronninBossDamage, 0f, 0f, 0f, 20f);
-            AplicarDanoFisico(__instance, "KatanaRonnin1", ronninBossDamage, 0f, 0f, 0f, 20f);
+            AplicarDano(__instance, "KatanaRonnin", ronninBossDamage, 0f, 0f, 0f, 20f);
+            AplicarDano(__instance, "KatanaRonnin1", ronninBossDamage, 0f, 0f, 0f, 20f);
 
             // ----------------------------------------------------
             // 3. JEFES FINALES (Demos)
@@ -58,17 +58,17 @@ namespace ShogunEras
             // Jefe Demonio 1 (Yukimura)
             float demonyukimuraBossDamage = ShogunErasPlugin._demonYukimuraWeaponDamage.Value;
             // Yukimura's katanas add a fixed 40 fire, and Kojiro's below add a fixed 40 poison.
-            AplicarDanoFisico(__instance, "Demonkatana", demonyukimuraBossDamage, 0f, 40f, 0f, 0f);
-            AplicarDanoFisico(__instance, "Demonkatana1", demonyukimuraBossDamage, 0f, 40f, 0f, 0f);
+            AplicarDano(__instance, "Demonkatana", demonyukimuraBossDamage, 0f, 40f, 0f, 0f);
+            AplicarDano(__instance, "Demonkatana1", demonyukimuraBossDamage, 0f, 40f, 0f, 0f);
 
             // Jefe Demonio 2 (Kojiro)
             float demonkojiroBossDamage = ShogunErasPlugin._demonKojiroWeaponDamage.Value;
-            AplicarDanoFisico(__instance, "Demonkatana2", demonkojiroBossDamage, 0f, 0f, 40f, 0f);
-            AplicarDanoFisico(__instance, "Demonkatana3", demonkojiroBossDamage, 0f, 0f, 40f, 0f);
+            AplicarDano(__instance, "Demonkatana2", demonkojiroBossDamage, 0f, 0f, 40f, 0f);
+            AplicarDano(__instance, "Demonkatana3", demonkojiroBossDamage, 0f, 0f, 40f, 0f);
         }
 
         // --- FUNCIÓN UNIVERSAL ---
-        private static void AplicarDanoFisico(ObjectDB __instance, string nombrePrefab, float slash, float blunt, float fire, float poison, float frost)
+        private static void AplicarDano(ObjectDB __instance, string nombrePrefab, float slash, float blunt, float fire, float poison, float frost)
         {
             // A missing prefab, or one without an ItemDrop, is skipped silently, so a wrong name
             // leaves that weapon unchanged.
