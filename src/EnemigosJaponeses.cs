@@ -122,7 +122,7 @@ namespace ShogunEras
             // Kojiro also gets fire immunity, although his katana deals poison.
             DemonSamVHealth.m_damageModifiers.m_fire = HitData.DamageModifier.Immune;
 
-            CreatureManager.Creature Bandiditobosam = new CreatureManager.Creature("shogunerareborn", "SER_BandidoSamBoss", "assets")
+            CreatureManager.Creature BandidoSamBoss = new CreatureManager.Creature("shogunerareborn", "SER_BandidoSamBoss", "assets")
             {
                 ConfigurationEnabled = true, CanSpawn = true, CanBeTamed = false, FoodItems = "",
                 SpecificSpawnTime = CreatureManager.SpawnTime.Always, RequiredAltitude = new CreatureManager.Range(0f, 200f),
@@ -133,15 +133,15 @@ namespace ShogunEras
             };
             // The bandit boss unlocks after the Elder, later than the normal bandit (Eikthyr), in
             // the same Meadows biome.
-            Bandiditobosam.Localize().English("Akuji The Dishonored").Russian("Акудзи Бесчестный  ");
+            BandidoSamBoss.Localize().English("Akuji The Dishonored").Russian("Акудзи Бесчестный  ");
 
-            Bandiditobosam.Drops["TrollHide"].Amount = new CreatureManager.Range(1f, 3f); Bandiditobosam.Drops["TrollHide"].DropChance = 20f;
-            Bandiditobosam.Drops["Iron"].Amount = new CreatureManager.Range(1f, 3f); Bandiditobosam.Drops["Iron"].DropChance = 15f;
-            Bandiditobosam.Drops["Coins"].Amount = new CreatureManager.Range(1f, 10f); Bandiditobosam.Drops["Coins"].DropChance = 10f;
+            BandidoSamBoss.Drops["TrollHide"].Amount = new CreatureManager.Range(1f, 3f); BandidoSamBoss.Drops["TrollHide"].DropChance = 20f;
+            BandidoSamBoss.Drops["Iron"].Amount = new CreatureManager.Range(1f, 3f); BandidoSamBoss.Drops["Iron"].DropChance = 15f;
+            BandidoSamBoss.Drops["Coins"].Amount = new CreatureManager.Range(1f, 10f); BandidoSamBoss.Drops["Coins"].DropChance = 10f;
 
-            Character BandidoBosamHealth = Bandiditobosam.Prefab.GetComponent<Character>();
-            BandidoBosamHealth.m_health = ShogunErasPlugin._banditBossHealth.Value;
-            BandidoBosamHealth.m_speed = ShogunErasPlugin._banditBossSpeed.Value;
+            Character BandidoSamBossHealth = BandidoSamBoss.Prefab.GetComponent<Character>();
+            BandidoSamBossHealth.m_health = ShogunErasPlugin._banditBossHealth.Value;
+            BandidoSamBossHealth.m_speed = ShogunErasPlugin._banditBossSpeed.Value;
         }
     }
 }
